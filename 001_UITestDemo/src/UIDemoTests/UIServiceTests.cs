@@ -166,5 +166,35 @@ namespace UIDemoTests
         }
         #endregion
 
+        #region Error paths
+        [Test]
+        public void GetControlMissingWorkspaceTest()
+        {
+            UITestException ex = Assert.Throws<UITestException>(() => _uiService.GetControl("MissingWorkspace"));
+            Assert.AreEqual("Not able to find Workspace: MissingWorkspace", ex.Message);
+        }
+
+        [Test]
+        public void GetControlMissingControlTest()
+        {
+            UITestException ex = Assert.Throws<UITestException>(() => _uiService.GetControl("LeftWorkspace", "TestView", "MissingControl"));
+            Assert.AreEqual("Not able to find control: MissingControl", ex.Message);
+        }
+
+        [Test]
+        public void ClickToolStripItemMissingItemTest()
+        {
+            UITestException ex = Assert.Throws<UITestException>(() => _uiService.ClickToolStripItem("LeftWorkspace", "TestToolStrip", "MissingItem"));
+            Assert.AreEqual("Cannot find ToolStripButton MissingItem", ex.Message);
+        }
+
+        [Test]
+        public void SelectTreeNodeMissingNodeTest()
+        {
+            UITestException ex = Assert.Throws<UITestException>(() => _uiService.SelectTreeNode("LeftWorkspace", "trvTest", "Missing Node"));
+            Assert.AreEqual("Cannot find TreeNode: Missing Node", ex.Message);
+        }
+        #endregion
+
     }
 }

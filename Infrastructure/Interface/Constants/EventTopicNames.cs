@@ -1,0 +1,6 @@
+namespace UITestDemo.Infrastructure.Interface.Constants
+{
+     public class EventTopicNames
+     {
+     }
+}

@@ -1,0 +1,6 @@
+namespace UITestDemo.Infrastructure.Interface.Services
+{
+     public interface IWorkspaceLocatorService
+     {
+     }
+}
