@@ -24,7 +24,6 @@ namespace UIDemoTests
             public string Project { get { return _project; } set { _project = value; } }
         }
 
-        private Thread _uiThread;
         private Form _form;
         private ToolStrip _toolStrip;
         private TextBox _textBox;
@@ -39,10 +38,8 @@ namespace UIDemoTests
         [OneTimeSetUp]
         public void StartForm()
         {
-            ManualResetEvent shown = new ManualResetEvent(false);
-            _uiThread = new Thread(delegate()
+            _form = FormThread.Start(delegate()
             {
-                _form = new Form();
                 _toolStrip = new ToolStrip();
                 _toolStrip.Items.Add("Add", null, delegate { _toolStripItemClicked = true; });
                 _textBox = new TextBox();
@@ -56,20 +53,16 @@ namespace UIDemoTests
                 _comboBox = new ComboBox();
                 _comboBox.Items.AddRange(new object[] { "Project One", "Project Two" });
                 _comboBox.DataBindings.Add("SelectedItem", _record, "Project", false, DataSourceUpdateMode.Never);
-                _form.Controls.AddRange(new Control[] { _toolStrip, _textBox, _button, _treeView, _comboBox });
-                _form.Shown += delegate { shown.Set(); };
-                Application.Run(_form);
+                Form form = new Form();
+                form.Controls.AddRange(new Control[] { _toolStrip, _textBox, _button, _treeView, _comboBox });
+                return form;
             });
-            _uiThread.IsBackground = true;
-            _uiThread.Start();
-            Assert.IsTrue(shown.WaitOne(10000), "Form not shown");
         }
 
         [OneTimeTearDown]
         public void CloseForm()
         {
-            _form.Invoke(new MethodInvoker(_form.Close));
-            _uiThread.Join(5000);
+            FormThread.Close(_form);
         }
 
         private object OnUIThread(Func<object> read)
