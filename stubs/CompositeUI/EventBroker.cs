@@ -25,22 +25,18 @@ namespace Microsoft.Practices.CompositeUI.EventBroker
      public class EventSubscriptionAttribute : Attribute
      {
           private string _topic;
-          private ThreadOption _thread;
 
+          /// <summary>
+          /// Background is the only option, so every handler runs on a worker thread.
+          /// </summary>
           public EventSubscriptionAttribute(string topic, ThreadOption thread)
           {
                _topic = topic;
-               _thread = thread;
           }
 
           public string Topic
           {
                get { return _topic; }
-          }
-
-          public ThreadOption Thread
-          {
-               get { return _thread; }
           }
      }
 

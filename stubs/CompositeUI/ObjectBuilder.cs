@@ -63,13 +63,13 @@ namespace Microsoft.Practices.ObjectBuilder
           }
      }
 
+     /// <summary>
+     /// No policy changes how this builder builds, so the defaults are not kept.
+     /// </summary>
      public class PolicyList
      {
-          private Dictionary<Type, object> _defaults = new Dictionary<Type, object>();
-
           public void SetDefault<TPolicy>(TPolicy policy)
           {
-               _defaults[typeof(TPolicy)] = policy;
           }
      }
 
@@ -135,11 +135,8 @@ namespace Microsoft.Practices.ObjectBuilder
 
      public class SingletonPolicy : ISingletonPolicy
      {
-          private bool _isSingleton;
-
           public SingletonPolicy(bool isSingleton)
           {
-               _isSingleton = isSingleton;
           }
      }
 }

@@ -66,17 +66,13 @@ namespace Microsoft.Practices.CompositeUI
 
           public EventTopicCollection EventTopics
           {
-               get { return _eventTopics; }
+               get { return _parent == null ? _eventTopics : _parent.EventTopics; }
           }
 
           internal WorkItem Parent
           {
                get { return _parent; }
-               set
-               {
-                    _parent = value;
-                    _eventTopics = value.EventTopics;
-               }
+               set { _parent = value; }
           }
 
           protected void InitializeRootWorkItem(Builder builder)
@@ -153,7 +149,6 @@ namespace Microsoft.Practices.CompositeUI
      public class WorkItemCollection
      {
           private WorkItem _workItem;
-          private List<WorkItem> _workItems = new List<WorkItem>();
 
           internal WorkItemCollection(WorkItem workItem)
           {
@@ -164,7 +159,6 @@ namespace Microsoft.Practices.CompositeUI
           {
                TWorkItem child = (TWorkItem)_workItem.BuildNew(typeof(TWorkItem));
                child.Parent = _workItem;
-               _workItems.Add(child);
                return child;
           }
      }
