@@ -68,18 +68,23 @@ namespace UITestDemo.TestModule.Services
                ITest test = (ITest) _workItem.Services.AddNew(testType, typeof(ITest));
                string resultString;
 
-               // execute test
-               if (test.Execute())
-                    resultString = testType.Name + " completed successfully\r\n";
-               else
-                    resultString = testType.Name + " failed\r\n";
+               try
+               {
+                    // execute test
+                    if (test.Execute())
+                         resultString = testType.Name + " completed successfully\r\n";
+                    else
+                         resultString = testType.Name + " failed\r\n";
 
-               _result.Append(resultString);
-
-               // clean up test class
-               _workItem.Services.Remove(typeof(ITest));
-               test.Dispose();
-               test = null;
+                    _result.Append(resultString);
+               }
+               finally
+               {
+                    // clean up test class
+                    _workItem.Services.Remove(typeof(ITest));
+                    test.Dispose();
+                    test = null;
+               }
           }
 
           #region IDisposable Members

@@ -16,6 +16,8 @@ namespace UITestDemo.TestModule.Tests
      {
           private Thread _backThread;
 
+          private Exception _clickException;
+
           private IUIService _uiService;
 
           /// <summary>
@@ -52,6 +54,10 @@ namespace UITestDemo.TestModule.Tests
                     // Gives the confirm box one second to appear; DismissDialog throws if no
                     // window with that caption is found by then.
                     Thread.Sleep(1000);
+                    // A click that failed on the background thread fails the test here, where
+                    // the box's choice is acted on.
+                    if (_clickException != null)
+                         throw new UITestException(_clickException.Message, _clickException);
 
                     // service: dismiss message dialog box by clicking yes button
                     _uiService.DismissDialog("Confirm Delete", "&Yes");
@@ -96,15 +102,9 @@ namespace UITestDemo.TestModule.Tests
                }
                catch (Exception ex)
                {
-                    MessageBox.Show(
-                         string.Format("Test: {0} failed.\r\n{1}",
-                         GetType().Name, ex.ToString()),
-                         "Test failed",
-                         MessageBoxButtons.AbortRetryIgnore,
-                         MessageBoxIcon.Error);
-                    // Rethrowing here ends the background thread with an unhandled exception,
-                    // since nothing above this method on that thread catches it.
-                    throw;
+                    // Kept for Execute, since an exception that ends this thread would end the
+                    // application.
+                    _clickException = ex;
                }
           }
 
