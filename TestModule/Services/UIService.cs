@@ -7,7 +7,7 @@ using Microsoft.Practices.CompositeUI.EventBroker;
 namespace UITestDemo.TestModule.Services
 {
      /// <summary>
-     /// Service that works with nameed references so that UI can be tested without nameed references.
+     /// Service that works with references by name so that UI can be tested without direct references to its controls.
      /// </summary>
      public class UIService : IUIService, IDisposable
      {

@@ -6,7 +6,7 @@ namespace UITestDemo.TestModule.Services
 {
      public class UIThreadService : IUIThreadService
      {
-          // finds window handle for  window with window of caption
+          // finds window handle for window with caption
           [DllImport("user32.DLL", CharSet = CharSet.Auto)]
           private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
 
@@ -134,20 +134,18 @@ namespace UITestDemo.TestModule.Services
           {
                // Returns the first direct child whose text matches exactly, so the caption must
                // include the mnemonic ampersand, for example "&Yes".
-               IntPtr result = FindWindowEx(ptrToWindow, IntPtr.Zero, null, buttonCaption);
-
-               return result;
+               return FindWindowEx(ptrToWindow, IntPtr.Zero, null, buttonCaption);
           }
 
           public void ClickButton(IntPtr ptrToButton)
           {
                // Send a click_down and a click_up message to button given its pointer
-               UInt32 WM_BUTTONDOWN = 0x0201;
-               UInt32 WM_BUTTONUP = 0x0202;
+               UInt32 WM_LBUTTONDOWN = 0x0201;
+               UInt32 WM_LBUTTONUP = 0x0202;
                // Posts left-button down and then up with the point at (0,0), which is inside the
                // button, so it counts as a click.
-               PostMessage(ptrToButton, WM_BUTTONDOWN, 0, 0);
-               PostMessage(ptrToButton, WM_BUTTONUP, 0, 0);
+               PostMessage(ptrToButton, WM_LBUTTONDOWN, 0, 0);
+               PostMessage(ptrToButton, WM_LBUTTONUP, 0, 0);
                // Pumps pending messages when it is called from the interface thread; from another
                // thread it works on that thread's message queue.
                Application.DoEvents();
